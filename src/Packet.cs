@@ -42,7 +42,7 @@ namespace com.bratanix
 
                     // Skips the code and an optional dash separator so neither goes into the
                     // description.
-                    if (spcs[1] == "—" || spcs[1] == "-")
+                    if (spcs[1] == "—" || spcs[1] == "–" || spcs[1] == "-")
                         st = 2;
                     else st = 1;
                 }

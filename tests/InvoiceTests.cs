@@ -56,6 +56,7 @@ public class InvoiceTests
         Assert.Equal("Ζάχαρη λευκή κρυσταλλική 1kg", d.description);
         Assert.Equal((6.20m, 10m, 50.00m, 24m, 12.00m, 62.00m), (d.pricevat, d.quantity, d.finalvalue, d.vatperc, d.vat, d.finalvaluevat));
         Assert.Equal("Ελαιόλαδο παρθένο", items[1].description);
+        Assert.Equal("Καφές ελληνικός", items[2].description);
     }
 
     [Fact]
