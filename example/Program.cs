@@ -9,7 +9,6 @@ if (args.Length < 1)
     return 1;
 }
 
-Console.OutputEncoding = System.Text.Encoding.UTF8;
 Invoice invoice = new Invoice(args.Length > 1 ? args[1] : null);
 invoice.Read(args[0]);
 
