@@ -22,27 +22,27 @@ namespace com.bratanix
         /// </summary>
         public override void Process()
         {
-            string[] spcs;
+            string[] tokens;
             int splen,
                 st;
             CultureInfo el = CultureInfo.GetCultureInfo("el-GR");
             NumberStyles ns = NumberStyles.Number;
-            List<string> spns = new List<string>();
+            List<string> descriptionParts = new List<string>();
 
             foreach (string l in lines)
             {
                 string ln = l.Trim();
-                spcs = ln.Split(new char[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
-                splen = spcs.Length;
+                tokens = ln.Split(new char[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
+                splen = tokens.Length;
 
                 if (ln.StartsWith(Data.code))
                 {
-                    if (spcs.Length < 2)
+                    if (tokens.Length < 2)
                         continue;
 
                     // Skips the code and an optional dash separator so neither goes into the
                     // description.
-                    if (spcs[1] == "—" || spcs[1] == "–" || spcs[1] == "-")
+                    if (tokens[1] == "—" || tokens[1] == "–" || tokens[1] == "-")
                         st = 2;
                     else st = 1;
                 }
@@ -58,32 +58,32 @@ namespace com.bratanix
                     // Drops the € token; splen is now the count without it, so columns -1 to -6
                     // are total with VAT, VAT, VAT rate, net total, quantity and unit price with
                     // VAT.
-                    spcs = spcs.Take(splen -= 1).ToArray();
+                    tokens = tokens.Take(splen -= 1).ToArray();
 
-                    if (decimal.TryParse(spcs[splen - 1], ns, el, out var d))
+                    if (decimal.TryParse(tokens[splen - 1], ns, el, out var d))
                     {
                         Data.finalvaluevat = d;                        
-                        if (decimal.TryParse(spcs[splen - 2], ns, el, out d))
+                        if (decimal.TryParse(tokens[splen - 2], ns, el, out d))
                         {
                             Data.vat = d;
-                            if (decimal.TryParse(spcs[splen - 4], ns, el, out d))
+                            if (decimal.TryParse(tokens[splen - 4], ns, el, out d))
                             {
                                 Data.finalvalue = d;
-                                if (decimal.TryParse(spcs[splen - 5], ns, el, out d))
+                                if (decimal.TryParse(tokens[splen - 5], ns, el, out d))
                                 {
                                     Data.quantity = d;
-                                    if (decimal.TryParse(spcs[splen - 6], ns, el, out d))
+                                    if (decimal.TryParse(tokens[splen - 6], ns, el, out d))
                                     {
                                         Data.pricevat = d;
                                         // The rate is read last and only then are the leading
                                         // tokens added as description, so a line that fails any
                                         // parse gives no description.
-                                        if (decimal.TryParse(spcs[splen - 3].Replace("%", string.Empty), ns, el, out d))
+                                        if (decimal.TryParse(tokens[splen - 3].Replace("%", string.Empty), ns, el, out d))
                                         {
                                             Data.vatperc = d;
                                             for (int i = st; i < splen - 6; i++)
                                             {
-                                                spns.Add(spcs[i]);
+                                                descriptionParts.Add(tokens[i]);
                                             }
                                         }
                                     }
@@ -96,11 +96,11 @@ namespace com.bratanix
                 {
                     for (int i = st; i < splen; i++)
                     {
-                        spns.Add(spcs[i]);
+                        descriptionParts.Add(tokens[i]);
                     }
                 }
             }
-            Data.description = string.Join(" ", spns.ToArray());
+            Data.description = string.Join(" ", descriptionParts);
         }
 
         #endregion
