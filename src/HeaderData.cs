@@ -33,9 +33,9 @@ namespace com.bratanix
         {
             int dlvstart = 0;
             CompareInfo cic = CultureInfo.GetCultureInfo("el-GR").CompareInfo;
-            bool goadr = false;
-            List<string> lines = new List<string>();
-            Regex plainouterr = new Regex(@"^\s*([\S ,.]+?)\s{2,}([\S ,.]+)$", RegexOptions.IgnoreCase);
+            bool inAddresses = false;
+            List<string> addressLines = new List<string>();
+            Regex columnRegex = new Regex(@"^\s*([\S ,.]+?)\s{2,}([\S ,.]+)$", RegexOptions.IgnoreCase);
 
             for (int r = 0; r < this.lines.Count; r++)
             {
@@ -43,51 +43,51 @@ namespace com.bratanix
 
                 if (cic.IsPrefix(line, Properties.Resources.START, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace))
                 {
-                    goadr = true;
+                    inAddresses = true;
                     // Column where the delivery heading starts; it decides which side a column
                     // belongs to.
                     dlvstart = cic.IndexOf(this.lines[r], Properties.Resources.DLVSTART, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace);
                 }
-                else if (goadr)
+                else if (inAddresses)
                 {
                     if (line == string.Empty || cic.IsPrefix(line, Properties.Resources.END, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace))
                     {
                         // Blank or page lines before any address line are skipped rather than
                         // ending the scan.
-                        if (lines.Count > 0)
+                        if (addressLines.Count > 0)
                             break;
                         else continue;
                     }
-                    else lines.Add(this.lines[r].TrimEnd());
+                    else addressLines.Add(this.lines[r].TrimEnd());
                 }
             }
 
-            Match plainoutmatch;
+            Match columnMatch;
             List<string>[] outers = { new List<string>(), new List<string>() };
-            for (int p = 0; p < lines.Count; p++)
+            for (int p = 0; p < addressLines.Count; p++)
             {
-                plainoutmatch = plainouterr.Match(lines[p]);
+                columnMatch = columnRegex.Match(addressLines[p]);
                 
-                if (plainoutmatch.Success && plainoutmatch.Groups.Count > 2)
+                if (columnMatch.Success && columnMatch.Groups.Count > 2)
                 {
-                    string[] spls = { plainoutmatch.Groups[1].Value, plainoutmatch.Groups[plainoutmatch.Groups.Count - 1].Value };
+                    string[] columns = { columnMatch.Groups[1].Value, columnMatch.Groups[columnMatch.Groups.Count - 1].Value };
 
-                    for (int o2 = 0; o2 < spls.Length; o2++)
+                    for (int o2 = 0; o2 < columns.Length; o2++)
                     {
                         // Tax number lines are dropped here because the tax numbers come from the
                         // ESEND block.
-                        if (!spls[o2].StartsWith(Properties.Resources.AFM) && spls[o2].Trim() != string.Empty)
+                        if (!columns[o2].StartsWith(Properties.Resources.AFM) && columns[o2].Trim() != string.Empty)
                         {
                             int outer;
                             // A match lying wholly left of the delivery column goes to the issuer,
                             // one wholly right of it to delivery, and one spanning both is split
                             // by column.
-                            if (plainoutmatch.Groups[plainoutmatch.Groups.Count - 1].Index < dlvstart)
+                            if (columnMatch.Groups[columnMatch.Groups.Count - 1].Index < dlvstart)
                                 outer = 0;
-                            else if (plainoutmatch.Groups[1].Index >= dlvstart)
+                            else if (columnMatch.Groups[1].Index >= dlvstart)
                                 outer = 1;
                             else outer = o2;
-                            outers[outer].Add(spls[o2]);
+                            outers[outer].Add(columns[o2]);
                         }
                     }
                 }
