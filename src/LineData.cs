@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using SimplyScanner.Logic;
 
 namespace com.bratanix
@@ -23,7 +24,7 @@ namespace com.bratanix
 
         public LineData(string line) : base(line)
         {
-            if (System.Text.RegularExpressions.Regex.Match(line, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase).Success)
+            if (Regex.Match(line, pattern, RegexOptions.IgnoreCase).Success)
             {
                 code = words[0];
                 // Only matching lines clear the error flag, so all other lines stay non-items.
