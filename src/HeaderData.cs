@@ -105,8 +105,8 @@ namespace com.bratanix
                     ad.company = outers[o][0];
                     ad.receiver = outers[o][1];
 
-                    var zip = outers[o][outers[o].Count - 2].Trim();
-                    var str = outers[o][outers[o].Count - 3].Trim();
+                    var zipCity = outers[o][outers[o].Count - 2].Trim();
+                    var streetLine = outers[o][outers[o].Count - 3].Trim();
                     StringBuilder otherdata = new StringBuilder();
                     Match m, m2;
 
@@ -121,23 +121,23 @@ namespace com.bratanix
                     // Accepts "12345", "12 345" or "123 45"; spaces are removed, so "12 345
                     // Athens" gives zip 12345 and city Athens.
                     Regex r0 = new Regex(@"^\s*(?:\d{5}|\d{2} \d{3}|\d{3} \d{2})\b", RegexOptions.IgnoreCase);
-                    m = r0.Match(zip);
+                    m = r0.Match(zipCity);
                     if (m.Success)
                     {
                         ad.zip = m.Value.Replace(" ", string.Empty);
-                        ad.city = zip.Substring(m.Index + m.Length).Trim();
+                        ad.city = zipCity.Substring(m.Index + m.Length).Trim();
                     }
-                    else ad.city = zip;
+                    else ad.city = zipCity;
                     // A trailing house number of up to four digits with an optional one or two
                     // letter suffix, such as "12A", is split off the street.
                     Regex r = new Regex(@"\b\d{1,4}(?: ?\p{L}{1,2})?$", RegexOptions.IgnoreCase);
-                    m2 = r.Match(str);
+                    m2 = r.Match(streetLine);
                     if (m2.Success)
                     {
                         ad.no = m2.Value;
-                        ad.street = str.Remove(m2.Index).Trim();
+                        ad.street = streetLine.Remove(m2.Index).Trim();
                     }
-                    else ad.street = str;
+                    else ad.street = streetLine;
                     if (o == 0)
                         Addr = ad;
                     else DelvAddr = ad;
